@@ -3,8 +3,8 @@
 // src/, example/ and tests/ call is here; there is no renderer. The host sets what the device would.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -192,7 +192,7 @@ namespace UnityEngine {
 				Vector3 offset = ray.origin - gameObject.transform.position;
 				float along = Vector3.Dot(offset, ray.direction);
 				float square = along * along - Vector3.Dot(offset, offset) + sphere.radius * sphere.radius;
-				float distance = -along - System.MathF.Sqrt(square);
+				float distance = -along - MathF.Sqrt(square);
 				if(square >= 0 && distance >= 0 && distance < nearest){
 					nearest = distance;
 					hitInfo.transform = gameObject.transform;
