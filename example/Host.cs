@@ -1,6 +1,7 @@
 // The host's part, in place of the Unity scene and the Android activity: builds the scene in code,
 // runs its frames and delivers the activity's messages, read a line at a time from standard input.
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public static class Host {
@@ -51,7 +52,7 @@ public static class Host {
 		int at = Array.IndexOf(args, "--debug-coordinate");
 		if(at >= 0){
 			manager.isDebuggingCoordinateSystem = true;
-			manager.currentCoordinate = new Coordinate(string.Empty, float.Parse(args[at + 1]), float.Parse(args[at + 2]));
+			manager.currentCoordinate = new Coordinate(string.Empty, float.Parse(args[at + 1], CultureInfo.InvariantCulture), float.Parse(args[at + 2], CultureInfo.InvariantCulture));
 		}
 		Player.Frame(FrameTime);
 		return manager;
@@ -63,7 +64,7 @@ public static class Host {
 	public static void Deliver(string line){
 		string[] words = line.Split(' ', 3);
 		if(words[0] == "tap"){
-			Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
+			Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
 			return;
 		}
 		GameObject target = GameObject.Find(words[0]);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /**
  * 각종 유틸성 잡다한 기능 및 메서드들을 모아놓는 클래스 파일
@@ -18,7 +19,8 @@ public class GameUtility {
 		}
 
 		if(floatString!=null && floatString!=string.Empty){
-			float.TryParse(floatString, out floatValue);
+			// The host sends dot decimals whatever the device's locale.
+			float.TryParse(floatString, NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 		}
 
 		return floatValue;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,7 @@ public class HostTests {
 
 	public HostTests(){
 		Console.SetOut(output);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Input.touches = new Touch[0];
 		Host.Start(new string[0]);
 	}
@@ -58,7 +60,7 @@ public class HostTests {
 	public void TapReportsTheMarkerUnderThePointerElseTheRecordButton(){
 		Host.Deliver("UnityBridge SendCoordinatesFromAndroid [{\"ID\":\"Near\",\"Longitude\":\"180\"}]");
 		// Over the marker, over bare globe, over empty space.
-		foreach(string pointer in new[] { "0 0", "3 0", "8 0" }){
+		foreach(string pointer in new[] { "0.2 0", "3 0", "8 0" }){
 			Host.Deliver("tap " + pointer);
 			Host.Deliver("LocationHighlighterManager UnityViewInputTapped");
 		}
@@ -76,7 +78,7 @@ public class HostTests {
 		Host.Start(new[] { "--debug-list" });
 		Assert.Equal(new[] { "Seoul", "London", "Sydney" }, Markers().Select(m => m.GetComponent<CoordinateHighlighter>().coordinate.ID));
 
-		LocationHighlighterManager manager = Host.Start(new[] { "--debug-coordinate", "0", "90" });
+		LocationHighlighterManager manager = Host.Start(new[] { "--debug-coordinate", "0", "90.0" });
 		Near(new Vector3(-5, 0, 0), Assert.Single(Markers()).transform.position);
 		MethodInfo create = typeof(LocationHighlighterManager).GetMethod("CreateCoordinateHighlighter", BindingFlags.NonPublic | BindingFlags.Instance);
 		create.Invoke(manager, new object[] { new Coordinate(string.Empty, 0, 180) });

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +9,8 @@ public class ScriptTests {
 
 	[Fact]
 	public void GetFloatFromTextKeepsEightCharactersAndGivesZeroForNoNumber(){
+		// A device whose locale writes decimals with a comma.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Assert.Equal(37.56654f, GameUtility.GetFloatFromText("37.56654321"));
 		Assert.Equal(0f, GameUtility.GetFloatFromText(null));
 		Assert.Equal(0f, GameUtility.GetFloatFromText(""));
