@@ -47,7 +47,7 @@ public class LocationHighlighterManager : MonoBehaviour {
 			highlighterInstance.transform.parent = earth.transform;
 		}
 
-		Vector3 coordinatePosition = ConvertEarthCoordianteTo3DCoordinate(coordinate);
+		Vector3 coordinatePosition = ConvertEarthCoordinateTo3DCoordinate(coordinate);
 
 		highlighterInstance.transform.position = coordinatePosition;
 		highlighterInstance.transform.LookAt(Vector3.zero);
@@ -57,7 +57,7 @@ public class LocationHighlighterManager : MonoBehaviour {
 	/**
 	 * 지구 위도, 경도 좌표를 Vector3 좌표로 변환해주는 메서드
 	 */ 
-	Vector3 ConvertEarthCoordianteTo3DCoordinate(Coordinate coordinate) {
+	Vector3 ConvertEarthCoordinateTo3DCoordinate(Coordinate coordinate) {
 		Vector3 resultVector = Vector3.zero;
 		
 		Vector3 startVector = new Vector3(0, 0, radius);
@@ -100,7 +100,7 @@ public class LocationHighlighterManager : MonoBehaviour {
 				// position while the earth below it moves.
 				coordinateHighlighterGameObject.transform.parent = earth.transform;
 
-				Vector3 coordinatePosition = ConvertEarthCoordianteTo3DCoordinate(coordinate);
+				Vector3 coordinatePosition = ConvertEarthCoordinateTo3DCoordinate(coordinate);
 				
 				coordinateHighlighterGameObject.transform.position =  coordinatePosition;
 				coordinateHighlighterGameObject.transform.LookAt(Vector3.zero);
@@ -190,9 +190,9 @@ public class LocationHighlighterManager : MonoBehaviour {
 		// Only objects tagged Highlighter count as markers. Any other hit, or no hit, reports a
 		// tap elsewhere to the host.
 		if(Physics.Raycast(ray, out hit) && hit.transform.gameObject.tag == GameConstants.TAG_HIGHLIGHTER){
-			CoordinateHighlighter cordinateHighlighter = hit.transform.gameObject.GetComponent<CoordinateHighlighter>();
+			CoordinateHighlighter coordinateHighlighter = hit.transform.gameObject.GetComponent<CoordinateHighlighter>();
 
-			Coordinate coordinate = cordinateHighlighter.coordinate;
+			Coordinate coordinate = coordinateHighlighter.coordinate;
 			UnityBridge.Instance.SendAndroidTappedHighlighterID(coordinate.ID);
 		}
 		else{
