@@ -58,14 +58,10 @@ public class LocationHighlighterManager : MonoBehaviour {
 	 * 지구 위도, 경도 좌표를 Vector3 좌표로 변환해주는 메서드
 	 */ 
 	Vector3 ConvertEarthCoordinateTo3DCoordinate(Coordinate coordinate) {
-		Vector3 resultVector = Vector3.zero;
-		
 		Vector3 startVector = new Vector3(0, 0, radius);
 		Quaternion quaternion = Quaternion.Euler(new Vector3(-coordinate.latitude, -coordinate.longitude, 0));
 		
-		resultVector = quaternion*startVector;
-		
-		return resultVector;
+		return quaternion*startVector;
 	}
 
 	/** 
